@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.WebPartPages;
+using System.Web.UI.WebControls.WebParts;
+
+namespace Project1
+{ 
+    public class SiteSetupFeature : SPFeatureReceiver
+    {
+        public override void FeatureActivated(SPFeatureReceiverProperties properties)
+        {
+
+            string pageName = "ViewCustomer.aspx";
+            string pageUrl = "/Pages/" + pageName;
+
+            // Both SPSite and the root SPWeb are disposed by these using blocks, so no SharePoint
+            // object from them may be kept past this method.
+            using (SPSite site = new SPSite("http://something")) // find the root web
+            {
+                using (SPWeb web = site.RootWeb)
+                {
+                    // Every step runs in order inside one try: a failure stops later steps, leaves
+                    // earlier ones in place, and the exception is swallowed so activation still
+                    // reports success.
+                    try
+                    {
+                        // create blank webpart page
+                        SPFile viewCustomerPage = WebPartPageHelper.CreateBlankWebPartPage(web, pageUrl);
+
+                        // add page viewer web part
+                        WebPartPageHelper.AddWebPartToPage(web, viewCustomerPage, new PageViewerWebPart(), "View Customer", "header", 1);
+
+                        // create customer list
+                        SPList customerList = SPListHelper.CreateSPList(web.ParentWeb, "Customer List", "blah blah", (SPListTemplateType)100);
+
+                        // create content type and columns
+                        SPContentTypeHelper helper = new SPContentTypeHelper();
+                        // The content type is created on the root web while the list lives on
+                        // web.ParentWeb.
+                        SPContentType contentType = helper.CreateContentType(web, "Customer");
+
+                        // add content types to the list
+                        customerList.ContentTypes.Add(contentType);
+                    }
+                    catch (Exception)
+                    {
+
+                    }
+                }
+            }
+
+            
+        }
+
+        /// <summary>
+        /// Deactivation removes nothing, so the page, list and content type stay after the feature
+        /// is turned off.
+        /// </summary>
+        public override void FeatureDeactivating(SPFeatureReceiverProperties properties)
+        {
+            
+        }
+
+        public override void FeatureInstalled(SPFeatureReceiverProperties properties)
+        {
+            
+        }
+
+        public override void FeatureUninstalling(SPFeatureReceiverProperties properties)
+        {
+            
+        }
+    }
+}
