@@ -32,12 +32,11 @@ namespace Project1
                         WebPartPageHelper.AddWebPartToPage(web, viewCustomerPage, new PageViewerWebPart(), "View Customer", "header", 1);
 
                         // create customer list
-                        SPList customerList = SPListHelper.CreateSPList(web.ParentWeb, "Customer List", "blah blah", (SPListTemplateType)100);
+                        SPList customerList = SPListHelper.CreateSPList(web, "Customer List", "blah blah", (SPListTemplateType)100);
 
                         // create content type and columns
                         SPContentTypeHelper helper = new SPContentTypeHelper();
-                        // The content type is created on the root web while the list lives on
-                        // web.ParentWeb.
+                        // The content type is created on the root web, where the list lives too.
                         SPContentType contentType = helper.CreateContentType(web, "Customer");
 
                         // add content types to the list
