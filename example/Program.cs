@@ -1,6 +1,9 @@
 // Plays SharePoint's part: activates the site setup feature on the stand-in, as the host
-// would, then opens the site again and prints what activation left.
+// would, then opens the site again and prints what activation left. Then it deploys the demo
+// feature CAMLDemo, deactivates it through both cleanup receivers and prints what is left.
 using System;
+using System.Linq;
+using CAMLDemo.EventReceivers;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebPartPages;
 using Project1;
@@ -40,6 +43,32 @@ namespace Example
                     item.Name, item.Id, customer.Id.ToString().StartsWith(item.Id + "00"));
                 foreach (SPFieldLink link in customer.FieldLinks)
                     Console.WriteLine("  field link {0}", link.Name);
+            }
+
+            // The demo feature names the first two lists and three files; the last of each it does not name.
+            string[] lists = { "DemoTasks", "DemoLinks", "DemoNotes" };
+            string[] files = { "Pages/DemoPage.aspx", "Pages/DemoWelcome.aspx", "demo.css", "Pages/DemoNotes.aspx" };
+            using (SPSite site = new SPSite("http://something"))
+            {
+                SPWeb web = site.RootWeb;
+                foreach (string title in lists)
+                    web.Lists.Add(title, "", SPListTemplateType.GenericList);
+                foreach (string url in files)
+                    web.Files.Add(url, new byte[0], false);
+
+                SPFeatureReceiverProperties properties = new SPFeatureReceiverProperties
+                {
+                    Feature = new SPFeature { Parent = web },
+                    Definition = new SPFeatureDefinition { DisplayName = "CAMLDemo" }
+                };
+                new ListCleanupFeatureReceiver().FeatureDeactivating(properties);
+                new ModuleCleanupFeatureReceiver().FeatureDeactivating(properties);
+
+                Console.WriteLine("After CAMLDemo is deactivated:");
+                foreach (string title in lists)
+                    Console.WriteLine("  list {0}: {1}", title, web.Lists.Any(list => list.Title == title) ? "still there" : "gone");
+                foreach (string url in files)
+                    Console.WriteLine("  file {0}: {1}", url, web.GetFile(url).Exists ? "still there" : "gone");
             }
         }
     }
