@@ -72,7 +72,7 @@ namespace Microsoft.SharePoint
         // With or without a leading "/" or the web's Url, a URL names the same file.
         internal string SiteRelative(string url)
         {
-            return (url.StartsWith(web.Url) ? url.Substring(web.Url.Length) : url).TrimStart('/');
+            return web.ServerRelative(url).TrimStart('/');
         }
 
         internal SPFile Find(string url)

@@ -40,10 +40,16 @@ namespace Microsoft.SharePoint
 
         public SPFileCollection Files { get; private set; }
 
+        // A URL that starts with this web's Url, made server-relative; any other is left as it is.
+        internal string ServerRelative(string url)
+        {
+            return url.StartsWith(Url) ? url.Substring(Url.Length) : url;
+        }
+
         // Takes "<Url>/Lists/X" or the server-relative "/Lists/X".
         public SPList GetList(string strUrl)
         {
-            string path = strUrl.StartsWith(Url) ? strUrl.Substring(Url.Length) : strUrl;
+            string path = ServerRelative(strUrl);
             foreach (SPList list in Lists)
                 if (path == "/Lists/" + list.Title)
                     return list;
