@@ -40,6 +40,12 @@ namespace Tests
                 web.Lists.Add(title, "", SPListTemplateType.GenericList);
         }
 
+        void AddFiles(string[] urls)
+        {
+            foreach (string url in urls)
+                web.Files.Add(url, new byte[0], false);
+        }
+
         bool[] FilesExist(string[] urls)
         {
             return urls.Select(url => web.GetFile(url).Exists).ToArray();
@@ -73,8 +79,7 @@ namespace Tests
             Manifest("Elements.xml", "<Module Url=\"Pages\"><File Url=\"a.aspx\" Name=\"b.aspx\" /><File Url=\"c.aspx\" /></Module>" +
                 "<Module><File Url=\"d.css\" /></Module>");
             string[] urls = { "Pages/a.aspx", "Pages/b.aspx", "Pages/c.aspx", "d.css", "Pages/d.css" };
-            foreach (string url in urls)
-                web.Files.Add(url, new byte[0], false);
+            AddFiles(urls);
 
             new ModuleCleanupFeatureReceiver().FeatureDeactivating(Properties(web, feature));
 
@@ -86,8 +91,7 @@ namespace Tests
         {
             Manifest("Elements.xml", "<Module Url=\"Pages\"><File Url=\"a.aspx\" /><File Url=\"gone.aspx\" /><File Url=\"c.aspx\" /></Module>");
             string[] urls = { "Pages/a.aspx", "Pages/c.aspx" };
-            foreach (string url in urls)
-                web.Files.Add(url, new byte[0], false);
+            AddFiles(urls);
 
             new ModuleCleanupFeatureReceiver().FeatureDeactivating(Properties(web, feature));
 
