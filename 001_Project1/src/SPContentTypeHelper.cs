@@ -23,7 +23,7 @@ namespace Project1
 
             // create the fields
             List<SPField> columns = new List<SPField>();
-            // Each SPField is built against web.Fields under the given name.
+            // Each SPField is built against web.Fields under the given name and added to it.
             columns.Add(CreateSPField(web, "FirstName"));
             columns.Add(CreateSPField(web, "LastName"));
             columns.Add(CreateSPField(web, "Email"));
@@ -49,6 +49,7 @@ namespace Project1
         {
             // This constructor uses only the collection and name; no type or required flag is set.
             SPField column = new SPField(web.Fields, columnName);
+            web.Fields.Add(column);
             return column;
         }
     }

@@ -1,5 +1,6 @@
 // Stands in for SharePoint: content types, fields and field links, kept in memory.
 using System;
+using System.Linq;
 
 namespace Microsoft.SharePoint
 {
@@ -75,8 +76,11 @@ namespace Microsoft.SharePoint
         // The field does not add itself to the collection.
         public SPField(SPFieldCollection fields, string fieldName)
         {
+            Fields = fields;
             Name = fieldName;
         }
+
+        internal SPFieldCollection Fields { get; private set; }
 
         internal string Name { get; private set; }
     }
@@ -85,15 +89,23 @@ namespace Microsoft.SharePoint
     {
         public string Add(string strDisplayName, SPFieldType type, bool bRequired)
         {
-            Items.Add(new SPField(this, strDisplayName));
-            return strDisplayName;
+            return Add(new SPField(this, strDisplayName));
+        }
+
+        public string Add(SPField field)
+        {
+            Items.Add(field);
+            return field.Name;
         }
     }
 
     public class SPFieldLink
     {
+        // A link can only be made to a field that its collection holds.
         public SPFieldLink(SPField field)
         {
+            if (!field.Fields.Contains(field))
+                throw new SPException("There is no field " + field.Name);
             Name = field.Name;
         }
 
