@@ -48,12 +48,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ActivationAgainStopsAtTheExistingPageWithoutThrowing()
+        public void ActivationAgainFailsAtTheExistingPage()
         {
             SPWeb web = Activate();
             web.Lists["Customer List"].Delete();
 
-            Activate();
+            Assert.Throws<SPException>(() => Activate());
 
             Assert.Empty(web.Lists);
             Assert.Single(web.ContentTypes, contentType => contentType.Name == "Customer");

@@ -21,8 +21,7 @@ namespace Project1
                 using (SPWeb web = site.RootWeb)
                 {
                     // Every step runs in order inside one try: a failure stops later steps, leaves
-                    // earlier ones in place, and the exception is swallowed so activation still
-                    // reports success.
+                    // earlier ones in place, and the exception is thrown on so activation fails.
                     try
                     {
                         // create blank webpart page
@@ -44,7 +43,7 @@ namespace Project1
                     }
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 }
             }
