@@ -23,14 +23,12 @@ namespace CAMLDemo.EventReceivers
         public override void FeatureDeactivating(SPFeatureReceiverProperties properties)
         {
             // The feature's parent is cast to SPWeb, so this receiver only supports web-scoped
-            // features, and the using block disposes that web.
-            using (SPWeb currentSite = (SPWeb)properties.Feature.Parent)
-            {
-                string elementsPath = string.Format(@"{0}\FEATURES\{1}\lists_manifest.xml",
-                    SPUtility.GetGenericSetupPath("Template"),
-                    properties.Definition.DisplayName);
-                DeleteLists(currentSite, elementsPath);
-            }
+            // features; that web belongs to the caller and is not disposed here.
+            SPWeb currentSite = (SPWeb)properties.Feature.Parent;
+            string elementsPath = string.Format(@"{0}\FEATURES\{1}\lists_manifest.xml",
+                SPUtility.GetGenericSetupPath("Template"),
+                properties.Definition.DisplayName);
+            DeleteLists(currentSite, elementsPath);
 
 
         }

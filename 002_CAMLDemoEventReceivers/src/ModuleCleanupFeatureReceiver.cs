@@ -24,16 +24,14 @@ namespace CAMLDemo.EventReceivers
         public override void FeatureDeactivating(SPFeatureReceiverProperties properties)
         {
             // The feature's parent is cast to SPWeb, so this receiver only works for web-scoped
-            // features; the using block disposes that web when cleanup ends.
-            using (SPWeb currentSite = (SPWeb)properties.Feature.Parent)
-            {
-                // The path is built from the feature's display name, so it matches only when the
-                // feature folder under TEMPLATE\FEATURES has that same name.
-                string elementsPath = string.Format(@"{0}\FEATURES\{1}\Elements.xml",
-                    SPUtility.GetGenericSetupPath("Template"),
-                    properties.Definition.DisplayName);
-                DeleteFeatureFiles(currentSite, elementsPath);
-            }
+            // features; that web belongs to the caller and is not disposed here.
+            SPWeb currentSite = (SPWeb)properties.Feature.Parent;
+            // The path is built from the feature's display name, so it matches only when the
+            // feature folder under TEMPLATE\FEATURES has that same name.
+            string elementsPath = string.Format(@"{0}\FEATURES\{1}\Elements.xml",
+                SPUtility.GetGenericSetupPath("Template"),
+                properties.Definition.DisplayName);
+            DeleteFeatureFiles(currentSite, elementsPath);
 
         }
 
