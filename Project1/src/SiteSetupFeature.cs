@@ -31,7 +31,7 @@ namespace Project1
                         WebPartPageHelper.AddWebPartToPage(web, viewCustomerPage, new PageViewerWebPart(), "View Customer", "header", 1);
 
                         // create customer list
-                        SPList customerList = SPListHelper.CreateSPList(web, "Customer List", "blah blah", (SPListTemplateType)100);
+                        SPList customerList = SPListHelper.CreateSPList(web, "Customer List", "blah blah", SPListTemplateType.GenericList);
 
                         // create content type and columns
                         SPContentTypeHelper helper = new SPContentTypeHelper();
