@@ -50,21 +50,21 @@ namespace CAMLDemo.EventReceivers
             {
                 XDocument document = XDocument.Load(elementsPath);
                 XNamespace sharePointNamespace = "http://schemas.microsoft.com/sharepoint/";
-                var modules = from module in document.Root.Elements(sharePointNamespace + "ListInstance")
-                              select new
-                              {
-                                  // A ListInstance without Url gives null, producing a "site/"
-                                  // address that is not expected to resolve.
-                                  ListUrl = module.Attributes("Url").Any() ? module.Attribute("Url").Value : null,
-                              };
-                foreach (var module in modules)
+                var listInstances = from listInstance in document.Root.Elements(sharePointNamespace + "ListInstance")
+                                    select new
+                                    {
+                                        // A ListInstance without Url gives null, producing a "site/"
+                                        // address that is not expected to resolve.
+                                        ListUrl = listInstance.Attributes("Url").Any() ? listInstance.Attribute("Url").Value : null,
+                                    };
+                foreach (var listInstance in listInstances)
                 {
                     // Only a FileNotFoundException, meaning the list is already gone, is skipped
                     // per list; any other error jumps to the outer catch and stops the remaining
                     // deletions.
                     try
                     {
-                        var list = currentSite.GetList(string.Format("{0}/{1}", currentSite.Url, module.ListUrl));
+                        var list = currentSite.GetList(string.Format("{0}/{1}", currentSite.Url, listInstance.ListUrl));
                         list.Delete();
                     }
                     catch (FileNotFoundException) { }

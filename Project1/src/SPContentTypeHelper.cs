@@ -37,9 +37,9 @@ namespace Project1
         /// <summary>
         /// Update is called once after all links are added, saving the three columns together.
         /// </summary>
-        private void AddMultipleColumnsToContentType(SPContentType contentType, List<SPField> columnNames)
+        private void AddMultipleColumnsToContentType(SPContentType contentType, List<SPField> columns)
         {
-            foreach (SPField column in columnNames)
+            foreach (SPField column in columns)
                 contentType.FieldLinks.Add(new SPFieldLink(column));
 
             contentType.Update();
