@@ -20,31 +20,24 @@ namespace Project1
             {
                 using (SPWeb web = site.RootWeb)
                 {
-                    // Every step runs in order inside one try: a failure stops later steps, leaves
-                    // earlier ones in place, and the exception is thrown on so activation fails.
-                    try
-                    {
-                        // create blank webpart page
-                        SPFile viewCustomerPage = WebPartPageHelper.CreateBlankWebPartPage(web, pageUrl);
+                    // Every step runs in order: a failure stops later steps, leaves earlier ones in
+                    // place, and makes activation fail.
+                    // create blank webpart page
+                    SPFile viewCustomerPage = WebPartPageHelper.CreateBlankWebPartPage(web, pageUrl);
 
-                        // add page viewer web part
-                        WebPartPageHelper.AddWebPartToPage(web, viewCustomerPage, new PageViewerWebPart(), "View Customer", "header", 1);
+                    // add page viewer web part
+                    WebPartPageHelper.AddWebPartToPage(web, viewCustomerPage, new PageViewerWebPart(), "View Customer", "header", 1);
 
-                        // create customer list
-                        SPList customerList = SPListHelper.CreateSPList(web, "Customer List", "blah blah", SPListTemplateType.GenericList);
+                    // create customer list
+                    SPList customerList = SPListHelper.CreateSPList(web, "Customer List", "blah blah", SPListTemplateType.GenericList);
 
-                        // create content type and columns
-                        SPContentTypeHelper helper = new SPContentTypeHelper();
-                        // The content type is created on the root web, where the list lives too.
-                        SPContentType contentType = helper.CreateContentType(web, "Customer");
+                    // create content type and columns
+                    SPContentTypeHelper helper = new SPContentTypeHelper();
+                    // The content type is created on the root web, where the list lives too.
+                    SPContentType contentType = helper.CreateContentType(web, "Customer");
 
-                        // add content types to the list
-                        customerList.ContentTypes.Add(contentType);
-                    }
-                    catch (Exception)
-                    {
-                        throw;
-                    }
+                    // add content types to the list
+                    customerList.ContentTypes.Add(contentType);
                 }
             }
 
