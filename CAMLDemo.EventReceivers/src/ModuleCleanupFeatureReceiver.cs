@@ -74,12 +74,11 @@ namespace CAMLDemo.EventReceivers
 
         private void DeleteModuleFiles(string moduleUrl, IEnumerable<XElement> fileList, SPWeb currentSite)
         {
-            string fileName;
             foreach (var file in fileList)
             {
                 // Name wins over Url when both are present; a File element with neither attribute
                 // throws and ends the whole cleanup.
-                fileName = file.Attributes("Name").Any() ? file.Attribute("Name").Value : file.Attribute("Url").Value;
+                string fileName = file.Attributes("Name").Any() ? file.Attribute("Name").Value : file.Attribute("Url").Value;
                 // With a module Url the file is resolved as "Url/Name", for example
                 // "Pages/a.aspx"; without one it is deleted relative to the web root.
                 if (!string.IsNullOrEmpty(moduleUrl))
