@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebPartPages;
@@ -22,6 +21,7 @@ namespace Project1
                 {
                     // Every step runs in order: a failure stops later steps, leaves earlier ones in
                     // place, and makes activation fail.
+
                     // create blank webpart page
                     SPFile viewCustomerPage = WebPartPageHelper.CreateBlankWebPartPage(web, pageUrl);
 
